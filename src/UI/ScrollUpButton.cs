@@ -1,0 +1,135 @@
+using System;
+using System.Drawing;
+using MelviRix.Platform;
+using MelviRix.Platform.Drawer;
+
+namespace MelviRix.Graph.Core.UI
+{
+    /// <summary>
+    /// Arrow button that lowers its parent scrollbar's value by one move step on each activation.
+    /// </summary>
+    public class ScrollUpButton : ScrollButton
+    {
+        // Constructor
+        public ScrollUpButton(GraphObj parent = null, int x = 0, int y = 0, int width = 0, int height = 0,
+                              int borderWidth = 2, int proceedInterval = 50)
+            : base(parent, x, y, width, height, borderWidth, proceedInterval)
+        {
+            // Registers itself as the vertical scrollbar's up button, which ArrangePrivate places
+            // at the top.
+            if (parent != null && parent is VScrollbar)
+                ((VScrollbar)parent).buttonUp = this;
+        }
+
+        // draws by processing commands of Graphic Driver.
+        public override void DrawStatusA(Object dc)
+        {
+            // get clipping
+            Clip(dc);
+
+            // Raised state: a bevelled button face with a light blue arrow pointing up.
+            Rectangle rect;
+            GetLocation(out rect);
+            PColor topLeft, bottomRight;
+            GetShadeColor(GetForeground(), out topLeft, out bottomRight);
+            DrawStatusA(dc, rect, borderWidth, GetBackground(), topLeft, bottomRight);
+        }
+
+        /// <summary>
+        /// Pressed state: a flat shadowed face with a black arrow.
+        /// </summary>
+        public override void DrawStatusB(Object dc)
+        {
+            // get clipping
+            Clip(dc);
+
+            Rectangle rect;
+            GetLocation(out rect);
+            DrawStatusB(dc, rect, GetBackground());
+        }
+
+        public override void Activate()
+        {
+            if (parent != null && parent is Scrollbar)
+            {
+                Scrollbar bar = (Scrollbar)parent;
+                // Subtracting can go below the minimum; the value is passed to SetValue as it is.
+                long value = bar.value - bar.move;
+                bar.SetValue(value);
+                // Redraw before Activate so the bar already shows the new position when listeners
+                // react.
+                bar.DisplayBar();
+                bar.Activate();
+            }
+            // Raised even when there is no scrollbar parent.
+            if (Activated != null)
+                Activated(this, null);
+        }
+
+        /// <summary>
+        /// Follows the parent's colours so the button matches its scrollbar.
+        /// </summary>
+        public override PColor GetForeground()
+        {
+            PColor color = PColor.Gray;
+            if (parent != null)
+                color = parent.GetForeground();
+            else
+                color = base.GetForeground();
+            return (color);
+        }
+
+        public override PColor GetBackground()
+        {
+            PColor color = PColor.Gray;
+            if (parent != null)
+                color = parent.GetBackground();
+            else
+                color = base.GetBackground();
+            return (color);
+        }
+
+        private void DrawStatusA(Object dc, Rectangle rect, int borderWidth, 
+                                 PColor background, PColor topLeft, PColor bottomRight)
+        {
+            Button.DrawButton(dc, rect, borderWidth, background, topLeft, bottomRight);
+            Point[] point = new Point[3];
+            int width = rect.Width;
+            int height = rect.Height;
+            // For a 20x16 rect, d is 16, giving an apex 4 px above centre and a base 4 px below
+            // it, spanning 4 px to each side.
+            int d = width <= height ? width : height;
+            int centerX = (rect.Left + rect.Right) / 2;
+            int centerY = (rect.Top + rect.Bottom) / 2;
+            point[0].X = centerX;
+            point[0].Y = centerY - (int)(d * 0.25);
+            point[1].X = centerX - (int)(d * 0.3);
+            point[1].Y = centerY + (int)(d * 0.25);
+            point[2].X = centerX + (int)(d * 0.3);
+            point[2].Y = point[1].Y;
+            DrawIF.FillPolygon(dc, PColor.LightBlue, point);
+            DrawIF.DrawPolygon(dc, PColor.Black, point, 1);
+        }
+
+        private void DrawStatusB(Object dc, Rectangle rect, PColor background)
+        {
+            // One darker colour is used for both shadow edges, so the face looks flat and pressed.
+            PColor bottomRight = GetDarkColor(background);
+            DrawIF.FillShadowedRect(dc, rect, 1, background, bottomRight, bottomRight);
+            Point[] point = new Point[3];
+            int width = rect.Width;
+            int height = rect.Height;
+            int d = width <= height ? width : height;
+            int centerX = (rect.Left + rect.Right) / 2;
+            int centerY = (rect.Top + rect.Bottom) / 2;
+            point[0].X = centerX;
+            point[0].Y = centerY - (int)(d * 0.25);
+            point[1].X = centerX - (int)(d * 0.3);
+            point[1].Y = centerY + (int)(d * 0.25);
+            point[2].X = centerX + (int)(d * 0.3);
+            point[2].Y = point[1].Y;
+            DrawIF.FillPolygon(dc, PColor.Black, point);
+            DrawIF.DrawPolygon(dc, PColor.Black, point, 1);
+        }
+    }
+}
