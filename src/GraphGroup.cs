@@ -1,5 +1,6 @@
 using System.Drawing;
 using MelviRix.Platform;
+using Drawer = MelviRix.Platform.Drawer;
 using MelviRix.Data.Core;
 
 namespace MelviRix.Graph.Core
@@ -63,7 +64,7 @@ namespace MelviRix.Graph.Core
             Rectangle rect;
             GetLocation(out rect);
             PColor cUpper, cLower;
-            DrawHelper.GetShadeColor(BackColor, out cUpper, out cLower);
+            GetShadeColor(BackColor, out cUpper, out cLower);
             // A groove is drawn as two frames of half the width each. The outer frame shades dark
             // on one side and light on the other; the inner frame swaps them. Example: 0x10004
             // gives two 2 pixel frames.

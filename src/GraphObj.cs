@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Collections.Generic;
 using MelviRix.Platform;
+using Drawer = MelviRix.Platform.Drawer;
 using MelviRix.Data.Core;
 
 namespace MelviRix.Graph.Core
@@ -232,6 +233,16 @@ namespace MelviRix.Graph.Core
                 result = CheckMode(visible, enable);
             }
             return result;
+        }
+
+        /// <summary>
+        /// 選択判定(可視・動作許可オブジェクトのみ対象)
+        /// </summary>
+        /// <param name="point">選択点</param>
+        /// <returns>選択結果 true:選択 false:未選択</returns>
+        public bool IsSelected(Point point)
+        {
+            return IsSelected(point, true, true);
         }
 
         /// <summary>

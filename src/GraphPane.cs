@@ -70,7 +70,7 @@ namespace MelviRix.Graph.Core
             timerManager.KillTimer((int) type);
         }
 
-        public override void MouseDown(MouseButtons button, Point point, PointerEventArgs.Gesture gesture = null)
+        public override void MouseDown(MouseButtons button, Point point, Gesture gesture = null)
         {
             // Mouse input is ignored until the first paint has allocated the back context, because
             // children draw through it.
@@ -84,7 +84,7 @@ namespace MelviRix.Graph.Core
             }
         }
 
-        public override void MouseMove(MouseButtons button, Point point, PointerEventArgs.Gesture gesture = null)
+        public override void MouseMove(MouseButtons button, Point point, Gesture gesture = null)
         {
             if (children != null && backDC != null)
             {
@@ -126,7 +126,7 @@ namespace MelviRix.Graph.Core
             }
         }
 
-        public override void MouseUp(MouseButtons button, Point point, PointerEventArgs.Gesture gesture = null)
+        public override void MouseUp(MouseButtons button, Point point, Gesture gesture = null)
         {
             if (children != null && backDC != null)
             {
@@ -144,6 +144,18 @@ namespace MelviRix.Graph.Core
                 base.MouseDoubleClick(button, point);
                 ReleaseDC();
             }
+        }
+
+        /// <summary>
+        /// The pane is the top of the drop-site search: it accepts no drop itself.
+        /// </summary>
+        public override bool IsDropSite(GraphObj src)
+        {
+            return false;
+        }
+
+        public override void Drop(GraphObj src)
+        {
         }
 
         public bool OnEraseBkgnd(object dc)

@@ -1,7 +1,6 @@
 using System.Drawing;
 using MelviRix.Platform;
 using MelviRix.Platform.Drawer;
-using MelviRix.Platform.PointerEventArgs;
 
 namespace MelviRix.Graph.Core.UI
 {

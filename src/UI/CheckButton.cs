@@ -1,7 +1,6 @@
 using System.Drawing;
 using MelviRix.Platform;
 using MelviRix.Platform.Drawer;
-using MelviRix.Platform.PointerEventArgs;
 
 namespace MelviRix.Graph.Core.UI
 {
@@ -114,11 +113,11 @@ namespace MelviRix.Graph.Core.UI
 
         public override void MouseUp(MouseButtons button, Point point, Gesture gesture = null)
         {
-            // Release outside cancels the toggle. There is no explicit redraw here, so the new
-            // state shows when Activate or a later draw repaints.
+            // Release outside cancels the toggle. The new state is drawn before Activate.
             if (Enable && IsSelected(point))
             {
                 Value = !Value;
+                Display();
                 Activate();
             }
         }
