@@ -136,7 +136,7 @@ namespace MelviRix.Graph.Core.Tests
             new VScrollbar(manager).Create(2);
             new HScrollbar(manager).Create(2);
             PColor red = new PColor(255, 0, 0);
-            new GraphGroup(scroll, 20, 10, 30, 30, 0, FillMode.FILL, PColor.Black, red);
+            new GraphGroup(scroll, 20, 10, 300, 30, 0, FillMode.FILL, PColor.Black, red);
             int scrolled = 0;
             manager.Scrolled += (sender, e) => scrolled++;
             pane.PrintToImage();
@@ -151,6 +151,7 @@ namespace MelviRix.Graph.Core.Tests
             Assert.Equal(400, width);
             Assert.Equal(100, height);
             Ui.AssertColor(red, Ui.Pixel(pane, 22, 20));
+            Assert.NotEqual(red.R, Ui.Pixel(pane, 12, 20).R);
 
             // The right button is at x 183 of the horizontal bar at y 134
             Ui.Click(pane, 190, 142);
@@ -158,7 +159,7 @@ namespace MelviRix.Graph.Core.Tests
             Assert.Equal(10, x);
             Assert.Equal(1, scrolled);
             Ui.AssertColor(red, Ui.Pixel(pane, 12, 20));
-            Assert.NotEqual(red.R, Ui.Pixel(pane, 45, 20).R);
+            Assert.NotEqual(red.R, Ui.Pixel(pane, 199, 20).R);   // the content stays inside its view
 
             manager.SetVPosition(50, 0);
             Assert.Equal(50, manager.hScrollbar.value);
