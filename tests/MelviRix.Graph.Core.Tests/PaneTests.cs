@@ -18,7 +18,7 @@ namespace MelviRix.Graph.Core.Tests
                 form.Controls.Add(container);
                 GraphPane pane = new GraphPane(0, 0, 0, 0, 0, FillMode.FILL, PColor.Black, PColor.White, container);
                 PColor green = new PColor(0, 200, 0);
-                new GraphGroup(pane, 10, 10, 50, 40, 0, FillMode.FILL, PColor.Black, green);
+                GraphGroup group = new GraphGroup(pane, 10, 10, 50, 40, 0, FillMode.FILL, PColor.Black, green);
 
                 form.Show();
                 Ui.Pump(() => container.GetBackImage() != null);
@@ -30,6 +30,9 @@ namespace MelviRix.Graph.Core.Tests
                 Assert.Equal(180, pane.Height);
                 Ui.AssertColor(green, Ui.Pixel(pane, 30, 30));
                 Ui.AssertColor(PColor.White, Ui.Pixel(pane, 250, 170));
+                group.BackColor = green = new PColor(0, 100, 0);
+                pane.Display();
+                Ui.AssertColor(green, Ui.Pixel(pane, 30, 30));
 
                 // A paint copies the back image onto the screen context
                 using (Bitmap screen = new Bitmap(260, 180))
