@@ -91,16 +91,14 @@ namespace MelviRix.Graph.Core.UI
 
                 isSelected = true;
 
-                // Previews the state the button would toggle to. It draws to the screen context,
-                // not the back buffer, so the Flush that follows copies the old back buffer over
-                // it.
+                // Previews the state the button would toggle to in the back buffer, then flushes it.
                 if (Value)
                 {
-                    DrawStatusA(dc);
+                    DrawStatusA(backDC);
                 }
                 else
                 {
-                    DrawStatusB(dc);
+                    DrawStatusB(backDC);
                 }
 
                 Clip(dc);
@@ -113,12 +111,17 @@ namespace MelviRix.Graph.Core.UI
 
         public override void MouseUp(MouseButtons button, Point point, Gesture gesture = null)
         {
-            // Release outside cancels the toggle. The new state is drawn before Activate.
+            // Release outside cancels the toggle and redraws the unchanged state. The new state is
+            // drawn before Activate.
             if (Enable && IsSelected(point))
             {
                 Value = !Value;
                 Display();
                 Activate();
+            }
+            else if (Enable)
+            {
+                Display();
             }
         }
 

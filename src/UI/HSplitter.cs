@@ -94,19 +94,19 @@ namespace MelviRix.Graph.Core.UI
 			if (offset != 0) {
 				if (next != null) {
 					Rectangle nRect;
-					next.GetLocation(out nRect);
+					nRect = next.Rect;
 					nRect.X += offset;
 					nRect.Width -= offset;
 					next.Rect = nRect;
 				}
 				if (prev != null) {
 					Rectangle pRect;
-					prev.GetLocation(out pRect);
+					pRect = prev.Rect;
 					pRect.Width += offset;
 					prev.Rect = pRect;
 				}
 				Rectangle rect;
-				GetLocation(out rect);
+				rect = Rect;
 				rect.Offset(offset, 0);
 				Rect = rect;
 			}

@@ -34,7 +34,7 @@ namespace MelviRix.Graph.Core.UI
 				VtoR(0, 0, out rx, out ry);
 				// Outlines the virtual area in view coordinates, offset to this object's position
 				// on screen.
-				Rectangle vRect = new Rectangle((int)rx, (int)ry, (int)(vsizeX - rx), (int)(vsizeY - ry));
+				Rectangle vRect = new Rectangle((int)rx, (int)ry, (int)vsizeX, (int)vsizeY);
 				vRect.Offset(rect.Location);
 				DrawIF.FillShadowedRect(dc, vRect, 1, PColor.DarkGray, PColor.LightGray, PColor.Black);
 			}

@@ -35,9 +35,8 @@ namespace MelviRix.Graph.Core.UI
 			PColor topLeft, bottomRight;
 			GetShadeColor(background, out topLeft, out bottomRight);
 			Drawer.DrawIF.FillShadowedRect(dc, rect, 1, background, bottomRight, bottomRight);
-			// Both bars are read here with no null check. When both are enabled, the corner
-			// between them is filled.
-			if (vScrollbar.Enable && hScrollbar.Enable) {
+			// When both bars exist and are enabled, the corner between them is filled.
+			if (vScrollbar != null && hScrollbar != null && vScrollbar.Enable && hScrollbar.Enable) {
 				rect.X = rect.Right - vScrollbar.Width;
 				rect.Y = rect.Bottom - hScrollbar.Height;
 				rect.Width = vScrollbar.Width - 1;

@@ -116,7 +116,7 @@ namespace MelviRix.Graph.Core.UI
                 if (nextObj != null)
                 {
                     Rectangle rect;
-                    nextObj.GetLocation(out rect);
+                    rect = nextObj.Rect;
                     // The next pane's top moves with the splitter, so its bottom edge stays put.
                     rect.Y += offset;
                     rect.Height -= offset;
@@ -127,7 +127,7 @@ namespace MelviRix.Graph.Core.UI
                 if (prevObj != null)
                 {
                     Rectangle rect;
-                    prevObj.GetLocation(out rect);
+                    rect = prevObj.Rect;
                     // The previous pane keeps its top and grows or shrinks at the bottom.
                     rect.Height += offset;
                     prevObj.Rect = rect;
@@ -136,7 +136,7 @@ namespace MelviRix.Graph.Core.UI
                 // adjust this object's location
                 {
                     Rectangle rect;
-                    GetLocation(out rect);
+                    rect = Rect;
                     rect.Offset(0, offset);
                     Rect = rect;
                 }

@@ -77,8 +77,10 @@ namespace MelviRix.Graph.Core.Tests
             Assert.True(Ui.CountPixels(image, inside, white) > 0);
 
             pane.MouseDown(Ui.Left, new Point(40, 22));
+            Ui.AssertColor(PColor.Black, Ui.Pixel(pane, 13, 22));   // the preview of OFF
             pane.MouseUp(Ui.Left, new Point(150, 100));
             Assert.True(check.Value);
+            Ui.AssertColor(PColor.Gray, Ui.Pixel(pane, 13, 22));
             Assert.Equal(1, activated);
 
             Ui.Click(pane, 40, 22);

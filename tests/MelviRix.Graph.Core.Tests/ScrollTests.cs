@@ -171,16 +171,19 @@ namespace MelviRix.Graph.Core.Tests
             pane.MouseUp(Ui.Left, new Point(100, 60));
             manager.GetVPosition(out x, out y);
             Assert.Equal(99, x);
+            manager.SetVPosition(202, 0);
+            Ui.AssertColor(PColor.Black, pane.PrintToImage().GetPixel(198, 50));   // the outline's right edge at the end
         }
 
         [Fact]
         public void ScrollViewWithOneBarGivesTheContentTheOtherSide()
         {
-            ScrollManager manager = new ScrollManager(null, 0, 0, 200, 150);
+            GraphPane pane = Ui.PrintPane();
+            ScrollManager manager = new ScrollManager(pane, 0, 0, 200, 150);
             Scroll scroll = new Scroll(manager);
             scroll.SetVSize(100, 400);
             new VScrollbar(manager).Create(2);
-            manager.Arrange();
+            pane.PrintToImage();
 
             Assert.True(manager.vScrollbar.Visible);
             Assert.Equal(new Rectangle(1, 1, 183, 148), scroll.Rect);

@@ -11,12 +11,13 @@ namespace MelviRix.Graph.Core.Tests
         public void DraggingASplitterResizesItsNeighboursWithinTheirMargins()
         {
             GraphPane pane = Ui.PrintPane(250, 250);
-            GraphGroup left = new GraphGroup(pane, 0, 0, 100, 50, 1, FillMode.FILL);
-            HSplitter across = new HSplitter(pane, 100, 0, 6, 50, 1, 20, 30);
-            GraphGroup right = new GraphGroup(pane, 106, 0, 100, 50, 1, FillMode.FILL);
-            GraphGroup top = new GraphGroup(pane, 0, 100, 100, 50, 1, FillMode.FILL);
-            new VSplitter(pane, 0, 150, 100, 6, 1, 20, 30);
-            GraphGroup bottom = new GraphGroup(pane, 0, 156, 100, 50, 1, FillMode.FILL);
+            GraphGroup frame = new GraphGroup(pane, 0, 10, 250, 240);
+            GraphGroup left = new GraphGroup(frame, 0, 0, 100, 50, 1, FillMode.FILL);
+            HSplitter across = new HSplitter(frame, 100, 0, 6, 50, 1, 20, 30);
+            GraphGroup right = new GraphGroup(frame, 106, 0, 100, 50, 1, FillMode.FILL);
+            GraphGroup top = new GraphGroup(frame, 0, 100, 100, 50, 1, FillMode.FILL);
+            new VSplitter(frame, 0, 150, 100, 6, 1, 20, 30);
+            GraphGroup bottom = new GraphGroup(frame, 0, 156, 100, 50, 1, FillMode.FILL);
             pane.PrintToImage();
 
             pane.MouseDown(Ui.Left, new Point(103, 25));
@@ -32,9 +33,9 @@ namespace MelviRix.Graph.Core.Tests
             Ui.AssertColor(PColor.White, Ui.Pixel(pane, 52, 25));
             pane.MouseUp(Ui.Left, new Point(63, 25));
 
-            pane.MouseDown(Ui.Left, new Point(50, 153));
-            pane.MouseMove(Ui.Left, new Point(50, 200));
-            pane.MouseUp(Ui.Left, new Point(50, 200));
+            pane.MouseDown(Ui.Left, new Point(50, 163));
+            pane.MouseMove(Ui.Left, new Point(50, 210));
+            pane.MouseUp(Ui.Left, new Point(50, 210));
             Assert.Equal(70, top.Height);
             Assert.Equal(new Rectangle(0, 176, 100, 30), bottom.Rect);
         }
