@@ -423,8 +423,11 @@ namespace MelviRix.Graph.Core
             int no = GetChildNo();
             if (this.parent != null)
             {
-                // For the first child, no - 1 is -1, which GetChild treats as 0.
-                child = this.parent.GetChild(no - 1, typeof(GraphObj));
+                // The first child has no previous one; GetChild would take -1 as 0.
+                if (no > 0)
+                {
+                    child = this.parent.GetChild(no - 1, typeof(GraphObj));
+                }
             }
             return child;
         }
@@ -751,8 +754,8 @@ namespace MelviRix.Graph.Core
         /// <param name="rect">クリップ矩形</param>
         public virtual void GetClipRect(out Rectangle rect)
         {
-            // The rectangle is moved up through each ancestor's offset but is never shrunk to the
-            // ancestor. The walk stops early at the first ancestor it does not overlap.
+            // The rectangle is moved up through each ancestor's offset and shrunk to the
+            // ancestor. It is empty once it leaves an ancestor.
             Rectangle location = Rect;
             for (GraphObj graph = parent; graph != null; graph = graph.parent)
             {
@@ -762,8 +765,10 @@ namespace MelviRix.Graph.Core
                 graph.GetRelLocation(out clip);
                 if (!location.IntersectsWith(clip))
                 {
+                    location = Rectangle.Empty;
                     break;
                 }                    
+                location.Intersect(clip);
             }
             rect = location;
         }

@@ -323,6 +323,7 @@ namespace MelviRix.Graph.Core
             Rectangle rect = new Rectangle(0, 0, width, height);
             object dc = container.CreateDrawContext();
             backDC = container.AllocBackContext(dc, rect);
+            container.DeleteDrawContext(dc);
             Width = width;
             Height = height;
         }

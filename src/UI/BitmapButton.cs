@@ -22,7 +22,7 @@ namespace MelviRix.Graph.Core.UI
         }
 
         public BitmapButton(GraphObj parent = null, int x = 0, int y = 0, int width = 0, int height = 0, int borderWidth = 1)
-            : base(parent, x, y, width, height)
+            : base(parent, x, y, width, height, borderWidth)
         {
         }
 

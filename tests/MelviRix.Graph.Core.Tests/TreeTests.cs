@@ -109,25 +109,28 @@ namespace MelviRix.Graph.Core.Tests
             Assert.Same(second, group.GetChild(1, typeof(Button)));
             Assert.Null(group.GetChild(2, typeof(Button)));
             Assert.Same(plain, first.GetPrev());
-            Assert.Same(plain, plain.GetPrev());
+            Assert.Null(plain.GetPrev());
             Assert.Null(second.GetNext());
             Assert.Null(new GraphGroup().GetChild(typeof(GraphObj)));
         }
 
         [Fact]
-        public void ClipRectStopsAtTheFirstAncestorItLeaves()
+        public void ClipRectIsShrunkToEachAncestorAndEmptyOutsideOne()
         {
             GraphPane pane = Ui.PrintPane();
             GraphGroup outer = new GraphGroup(pane, 10, 10, 100, 100);
             GraphGroup inner = new GraphGroup(outer, 20, 20, 50, 50);
             GraphObj inside = new GraphObj(inner, 5, 5, 10, 10);
+            GraphObj across = new GraphObj(inner, 45, 5, 20, 10);
             GraphObj outside = new GraphObj(inner, 100, 5, 10, 10);
 
             Rectangle rect;
             inside.GetClipRect(out rect);
             Assert.Equal(new Rectangle(35, 35, 10, 10), rect);
+            across.GetClipRect(out rect);
+            Assert.Equal(new Rectangle(75, 35, 5, 10), rect);
             outside.GetClipRect(out rect);
-            Assert.Equal(new Rectangle(120, 25, 10, 10), rect);
+            Assert.True(rect.IsEmpty);
         }
 
         [Fact]
