@@ -48,7 +48,7 @@ namespace MelviRix.Graph.Core
     public class TapGesture : Gesture
     {
         /// <summary>
-        /// Per the original comment, 1 means single tap and 2 means double tap.
+        /// 1 means a single tap and 2 a double tap.
         /// </summary>
         public int TapNum { get; set; }             // タップ回数 1:シングルタップ 2:ダブルタップ
     }

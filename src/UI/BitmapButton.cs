@@ -5,8 +5,7 @@ using MelviRix.Platform.Drawer;
 namespace MelviRix.Graph.Core.UI
 {
     /// <summary>
-    /// The skin must be set with SetupSkin before drawing or setting ImageAlignment, because the
-    /// field starts out null.
+    /// The images come from SetupSkin; a state without an image draws only the plain button.
     /// </summary>
     public class BitmapButton : Button
     {
