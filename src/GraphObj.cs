@@ -855,26 +855,26 @@ namespace MelviRix.Graph.Core
             {
                 // The hit test uses the unconverted point because GetSelectedChild applies
                 // Transformation itself. Only the forwarded point is converted here.
-                GraphObj draw = GetSelectedEVChild(point);
+                GraphObj hovered = GetSelectedEVChild(point);
                 Point p = Transformation();
                 point.Offset(p);
                 // Leave is sent to the old child before Enter is sent to the new one. enter then
                 // remembers the new child so the next move can detect a change.
-                if (draw != enter)
+                if (hovered != enter)
                 {
                     if (enter != null)
                     {
                         enter.OnLeave(point);
                     }
-                    if (draw != null)
+                    if (hovered != null)
                     {
-                        draw.OnEnter(point);
+                        hovered.OnEnter(point);
                     }
-                    enter = draw;
+                    enter = hovered;
                 }
-                if (draw != null)
+                if (hovered != null)
                 {
-                    draw.MouseMove(point, gesture);
+                    hovered.MouseMove(point, gesture);
                 }
             }
         }
@@ -1127,11 +1127,11 @@ namespace MelviRix.Graph.Core
         /// <returns>ドロップ可能部品</returns>
         public virtual GraphObj GetDropSite(GraphObj src, Point point)
         {
-            GraphObj draw = null;
+            GraphObj site = null;
             // 自身が選択可能か調べる
             if (IsDropSite(src))
             {
-                draw = this;
+                site = this;
             }
             // 子が選択可能か調べる
             GraphObj graph = GetSelectedChild(point, true, true);
@@ -1139,13 +1139,13 @@ namespace MelviRix.Graph.Core
             {
                 Point p = Transformation();
                 point.Offset(p);
-                GraphObj drop2 = graph.GetDropSite(src, point);
-                if (drop2 != null)
+                GraphObj childSite = graph.GetDropSite(src, point);
+                if (childSite != null)
                 {
-                    draw = drop2;
+                    site = childSite;
                 }
             }
-            return draw;
+            return site;
         }
 
 

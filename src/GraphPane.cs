@@ -98,28 +98,28 @@ namespace MelviRix.Graph.Core
                 }
                 else if ((int) button != (int) MouseButtons.Left)
                 {
-                    GraphObj me = GetSelectedEVChild(point);
+                    GraphObj hovered = GetSelectedEVChild(point);
                     
                     // Leave is sent before enter, so the old child restores its look before the
                     // new one changes.
-                    if (enter != me)
+                    if (enter != hovered)
                     {
                         if (enter != null)
                         {
                             enter.OnLeave(point);
                         }
 
-                        if (me != null)
+                        if (hovered != null)
                         {
-                            me.OnEnter(point);
+                            hovered.OnEnter(point);
                         }
 
-                        enter = me;
+                        enter = hovered;
                     }
 
-                    if (me != null)
+                    if (hovered != null)
                     {
-                        me.MouseMove(point, gesture);
+                        hovered.MouseMove(point, gesture);
                     }
                 }
                 ReleaseDC();

@@ -76,7 +76,7 @@ namespace MelviRix.Graph.Core.UI
         /// image both ways; any other alignment besides Left puts it at the right edge. It is
         /// always centered vertically.
         /// </summary>
-        private void CalPosition(Alignment alignment, Rectangle sourRect, Rectangle imgRect, out Rectangle dstRect)
+        private void CalPosition(Alignment alignment, Rectangle windowRect, Rectangle imgRect, out Rectangle dstRect)
         {
             Alignment alig = skin.ImageAlignment;
 
@@ -86,17 +86,17 @@ namespace MelviRix.Graph.Core.UI
                 {
                     // Integer halving; an image larger than the rectangle gets a negative offset
                     // and spills out evenly.
-                    dstRect = new Rectangle(sourRect.Left + (sourRect.Width - imgRect.Width)/2,
-                                            sourRect.Top + (sourRect.Height - imgRect.Height)/2, imgRect.Width, imgRect.Height);
+                    dstRect = new Rectangle(windowRect.Left + (windowRect.Width - imgRect.Width)/2,
+                                            windowRect.Top + (windowRect.Height - imgRect.Height)/2, imgRect.Width, imgRect.Height);
                 }
                 else
                 {
-                    dstRect = new Rectangle(sourRect.Right - imgRect.Width, sourRect.Top + (sourRect.Height - imgRect.Height)/2, imgRect.Width, imgRect.Height);
+                    dstRect = new Rectangle(windowRect.Right - imgRect.Width, windowRect.Top + (windowRect.Height - imgRect.Height)/2, imgRect.Width, imgRect.Height);
                 }
             }
             else
             {
-                dstRect = new Rectangle(sourRect.Left, sourRect.Top + (sourRect.Height - imgRect.Height)/2, imgRect.Width, imgRect.Height);
+                dstRect = new Rectangle(windowRect.Left, windowRect.Top + (windowRect.Height - imgRect.Height)/2, imgRect.Width, imgRect.Height);
             }
         }
     }

@@ -73,7 +73,7 @@ namespace MelviRix.Graph.Core.UI
         /// Left-aligned labels start after a left-placed image and right-aligned labels stop before
         /// a right-placed one; any other alignment uses the whole rectangle.
         /// </summary>
-        private void CalPosition(Rectangle srcRect, Rectangle imgRect, out Rectangle dstRect)
+        private void CalPosition(Rectangle windowRect, Rectangle imgRect, out Rectangle dstRect)
         {
             Alignment alig = labelSkin.labelAlign;
 
@@ -81,16 +81,16 @@ namespace MelviRix.Graph.Core.UI
             {
                 if (alig == Alignment.Right)
                 {
-                    dstRect = new Rectangle(srcRect.Left, srcRect.Top, srcRect.Width - imgRect.Width, srcRect.Height);
+                    dstRect = new Rectangle(windowRect.Left, windowRect.Top, windowRect.Width - imgRect.Width, windowRect.Height);
                 }
                 else
                 {
-                    dstRect = srcRect;
+                    dstRect = windowRect;
                 }
             }
             else
             {
-                dstRect = new Rectangle(srcRect.Left + imgRect.Width, srcRect.Top, srcRect.Width - imgRect.Width, srcRect.Height);
+                dstRect = new Rectangle(windowRect.Left + imgRect.Width, windowRect.Top, windowRect.Width - imgRect.Width, windowRect.Height);
             }
         }
     }

@@ -71,7 +71,7 @@ namespace MelviRix.Graph.Core.UI
 			point.X += trans.X;
 			point.Y += trans.Y;
 
-			Scrollbar scroll = (Scrollbar)parent;
+			Scrollbar scrollbar = (Scrollbar)parent;
 			
 			// The target value centres the thumb on the click; a page step stops there instead of
 			// jumping past it.
@@ -86,23 +86,23 @@ namespace MelviRix.Graph.Core.UI
 				break;
 			case AreaType.NextPage:
 				{
-					long v = scroll.value + scroll.view;
+					long v = scrollbar.value + scrollbar.view;
 					// Paging right moves by one view but never past the click target.
 					v = (v < targetPos) ? v : targetPos;
-					scroll.SetValue(v);
-					scroll.DisplayBar();
-					scroll.Activate();
+					scrollbar.SetValue(v);
+					scrollbar.DisplayBar();
+					scrollbar.Activate();
 					SetTimer(TimerType.Scroll, 50);
 				}
 				break;
 			case AreaType.PrevPage:
 				{
-					long v = scroll.value - scroll.view;
+					long v = scrollbar.value - scrollbar.view;
 					// Paging left moves back by one view but never before the click target.
 					v = (v > targetPos) ? v : targetPos;
-					scroll.SetValue(v);
-					scroll.DisplayBar();
-					scroll.Activate();
+					scrollbar.SetValue(v);
+					scrollbar.DisplayBar();
+					scrollbar.Activate();
 					SetTimer(TimerType.Scroll, 50);
 				}
 				break;
@@ -135,17 +135,17 @@ namespace MelviRix.Graph.Core.UI
 			point.X += trans.X;
 			point.Y += trans.Y;
 
-			Scrollbar scroll = (Scrollbar)parent;
+			Scrollbar scrollbar = (Scrollbar)parent;
 			switch (where) {
 			case AreaType.ScrollBox:
 				{
 					// While dragging, subtracting the grab offset keeps the thumb under the same
 					// spot of the cursor.
 					long v = CalcValue(point.X - clickPos, Width);
-					if (v != scroll.value) {
-						scroll.SetValue(v);
-						scroll.DisplayBar();
-						scroll.Activate();
+					if (v != scrollbar.value) {
+						scrollbar.SetValue(v);
+						scrollbar.DisplayBar();
+						scrollbar.Activate();
 					}
 				}
 				break;

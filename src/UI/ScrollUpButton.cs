@@ -52,14 +52,14 @@ namespace MelviRix.Graph.Core.UI
         {
             if (parent != null && parent is Scrollbar)
             {
-                Scrollbar bar = (Scrollbar)parent;
+                Scrollbar scrollbar = (Scrollbar)parent;
                 // Subtracting can go below the minimum; the value is passed to SetValue as it is.
-                long value = bar.value - bar.move;
-                bar.SetValue(value);
+                long value = scrollbar.value - scrollbar.move;
+                scrollbar.SetValue(value);
                 // Redraw before Activate so the bar already shows the new position when listeners
                 // react.
-                bar.DisplayBar();
-                bar.Activate();
+                scrollbar.DisplayBar();
+                scrollbar.Activate();
             }
             // Raised even when there is no scrollbar parent.
             if (Activated != null)
@@ -93,22 +93,22 @@ namespace MelviRix.Graph.Core.UI
                                  PColor background, PColor topLeft, PColor bottomRight)
         {
             Button.DrawButton(dc, rect, borderWidth, background, topLeft, bottomRight);
-            Point[] point = new Point[3];
+            Point[] points = new Point[3];
             int width = rect.Width;
             int height = rect.Height;
-            // For a 20x16 rect, d is 16, giving an apex 4 px above centre and a base 4 px below
+            // For a 20x16 rect, size is 16, giving an apex 4 px above centre and a base 4 px below
             // it, spanning 4 px to each side.
-            int d = width <= height ? width : height;
+            int size = width <= height ? width : height;
             int centerX = (rect.Left + rect.Right) / 2;
             int centerY = (rect.Top + rect.Bottom) / 2;
-            point[0].X = centerX;
-            point[0].Y = centerY - (int)(d * 0.25);
-            point[1].X = centerX - (int)(d * 0.3);
-            point[1].Y = centerY + (int)(d * 0.25);
-            point[2].X = centerX + (int)(d * 0.3);
-            point[2].Y = point[1].Y;
-            DrawIF.FillPolygon(dc, PColor.LightBlue, point);
-            DrawIF.DrawPolygon(dc, PColor.Black, point, 1);
+            points[0].X = centerX;
+            points[0].Y = centerY - (int)(size * 0.25);
+            points[1].X = centerX - (int)(size * 0.3);
+            points[1].Y = centerY + (int)(size * 0.25);
+            points[2].X = centerX + (int)(size * 0.3);
+            points[2].Y = points[1].Y;
+            DrawIF.FillPolygon(dc, PColor.LightBlue, points);
+            DrawIF.DrawPolygon(dc, PColor.Black, points, 1);
         }
 
         private void DrawStatusB(Object dc, Rectangle rect, PColor background)
@@ -116,20 +116,20 @@ namespace MelviRix.Graph.Core.UI
             // One darker colour is used for both shadow edges, so the face looks flat and pressed.
             PColor bottomRight = GetDarkColor(background);
             DrawIF.FillShadowedRect(dc, rect, 1, background, bottomRight, bottomRight);
-            Point[] point = new Point[3];
+            Point[] points = new Point[3];
             int width = rect.Width;
             int height = rect.Height;
-            int d = width <= height ? width : height;
+            int size = width <= height ? width : height;
             int centerX = (rect.Left + rect.Right) / 2;
             int centerY = (rect.Top + rect.Bottom) / 2;
-            point[0].X = centerX;
-            point[0].Y = centerY - (int)(d * 0.25);
-            point[1].X = centerX - (int)(d * 0.3);
-            point[1].Y = centerY + (int)(d * 0.25);
-            point[2].X = centerX + (int)(d * 0.3);
-            point[2].Y = point[1].Y;
-            DrawIF.FillPolygon(dc, PColor.Black, point);
-            DrawIF.DrawPolygon(dc, PColor.Black, point, 1);
+            points[0].X = centerX;
+            points[0].Y = centerY - (int)(size * 0.25);
+            points[1].X = centerX - (int)(size * 0.3);
+            points[1].Y = centerY + (int)(size * 0.25);
+            points[2].X = centerX + (int)(size * 0.3);
+            points[2].Y = points[1].Y;
+            DrawIF.FillPolygon(dc, PColor.Black, points);
+            DrawIF.DrawPolygon(dc, PColor.Black, points, 1);
         }
     }
 }

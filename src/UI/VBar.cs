@@ -24,8 +24,8 @@ namespace MelviRix.Graph.Core.UI
             // Draws only inside a vertical scrollbar; with any other parent nothing is painted.
             if (parent != null && parent is VScrollbar)
             {
-                VScrollbar bar = (VScrollbar)parent;
-                long min = bar.min, max = bar.max, value = bar.value, view = bar.view;
+                VScrollbar vScrollbar = (VScrollbar)parent;
+                long min = vScrollbar.min, max = vScrollbar.max, value = vScrollbar.value, view = vScrollbar.view;
                 PColor background = GetBackground();
                 PColor foreground = GetForeground();
                 GetShadeColor(foreground, out topLeft, out bottomRight);
@@ -72,7 +72,7 @@ namespace MelviRix.Graph.Core.UI
             Point pos = Transformation();
             point.X += pos.X;
             point.Y += pos.Y;
-            Scrollbar bar = (Scrollbar)parent;
+            Scrollbar scrollbar = (Scrollbar)parent;
             // The page target is the value that would centre the box under the click.
             targetPos = CalcValue(point.Y - size / 2, Height);
             where = Where(point.Y);
@@ -86,24 +86,24 @@ namespace MelviRix.Graph.Core.UI
                     break;
                 case AreaType.PrevPage:
                     {
-                        long value = bar.value - bar.view;
+                        long value = scrollbar.value - scrollbar.view;
                         // Pages back by one view but never past the clicked point.
                         value = value > targetPos ? value : targetPos;
-                        bar.SetValue(value);
-                        bar.DisplayBar();
-                        bar.Activate();
+                        scrollbar.SetValue(value);
+                        scrollbar.DisplayBar();
+                        scrollbar.Activate();
                         // Timer repeats the page step while the button is held.
                         SetTimer(TimerType.Proceed, 50);
                     }
                     break;
                 case AreaType.NextPage:
                     {
-                        long value = bar.value + bar.view;
+                        long value = scrollbar.value + scrollbar.view;
                         // Pages forward by one view but never past the clicked point.
                         value = value < targetPos ? value : targetPos;
-                        bar.SetValue(value);
-                        bar.DisplayBar();
-                        bar.Activate();
+                        scrollbar.SetValue(value);
+                        scrollbar.DisplayBar();
+                        scrollbar.Activate();
                         SetTimer(TimerType.Proceed, 50);
                     }
                     break;
@@ -138,7 +138,7 @@ namespace MelviRix.Graph.Core.UI
             Point pos = Transformation();
             point.X += pos.X;
             point.Y += pos.Y;
-            Scrollbar bar = (Scrollbar)parent;
+            Scrollbar scrollbar = (Scrollbar)parent;
             switch (where)
             {
                 case AreaType.None:
@@ -150,11 +150,11 @@ namespace MelviRix.Graph.Core.UI
                         long value = CalcValue(point.Y - clickPos, Height);
                         // Skipping equal values avoids redraws and Activate calls with nothing
                         // changed.
-                        if (value != bar.value)
+                        if (value != scrollbar.value)
                         {
-                            bar.SetValue(value);
-                            bar.DisplayBar();
-                            bar.Activate();
+                            scrollbar.SetValue(value);
+                            scrollbar.DisplayBar();
+                            scrollbar.Activate();
                         }
                     }
                     break;
