@@ -1,7 +1,6 @@
 using System.Drawing;
 using MelviRix.Platform;
 using MelviRix.Platform.Drawer;
-using TimerType = MelviRix.Platform.TimerType;
 
 namespace MelviRix.Graph.Core
 {
@@ -96,7 +95,7 @@ namespace MelviRix.Graph.Core
                 {
                     base.MouseMove(button, point, gesture);
                 }
-                else if ((int) button != (int) MouseButtons.Left)
+                else if (button != MouseButtons.Left)
                 {
                     GraphObj hovered = GetSelectedEVChild(point);
                     

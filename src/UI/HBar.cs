@@ -35,7 +35,7 @@ namespace MelviRix.Graph.Core.UI
 					long width = Width;
 					// Thumb length is the visible share of the range, e.g. view 200 of range 499
 					// on a 300 px track gives 120 px.
-					size = (long)((double)view / (double)(max - min) * width);
+					size = (long)((double)view / (max - min) * width);
 					// A floor of 12 px keeps the thumb grabbable when the content is far larger
 					// than the view.
 					if (size < 12) {
@@ -43,7 +43,7 @@ namespace MelviRix.Graph.Core.UI
 					}
 					// The free travel is width minus size, so value min maps to 0 and value max -
 					// view maps to the track end. When max - min equals view this divides by zero.
-					position = (long)((double)(value - min) / (double)(max - min - view) * (width - size));
+					position = (long)((double)(value - min) / (max - min - view) * (width - size));
 					// The 12 px floor can push the thumb past the end, so it is pulled back inside
 					// the track.
 					if (position + size > width) {

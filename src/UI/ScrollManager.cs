@@ -41,10 +41,7 @@ namespace MelviRix.Graph.Core.UI
 				rect.Y = rect.Bottom - hScrollbar.Height;
 				rect.Width = vScrollbar.Width - 1;
 				rect.Height = hScrollbar.Height - 1;
-				PColor bg = GetBackground();
-				PColor tl, br;
-				GetShadeColor(bg, out tl, out br);
-				Drawer.DrawIF.FillShadowedRect(dc, rect, 1, bg, br, br);
+				Drawer.DrawIF.FillShadowedRect(dc, rect, 1, background, bottomRight, bottomRight);
 			}
 		}
 		/// <summary>

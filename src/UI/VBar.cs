@@ -41,11 +41,11 @@ namespace MelviRix.Graph.Core.UI
                     long height = Height;
 
                     // normalize sizes
-                    size = (long)((double)view / (double)(max - min) * height); // calculate the ratio
+                    size = (long)((double)view / (max - min) * height); // calculate the ratio
                     if (size < 0) size = 0;
                     // Position maps min..max-view onto 0..height-size. Value 40 gives 40/80*160 =
                     // 80. Dividing by max-min-view of 0 gives NaN or Infinity.
-                    position = (int)(((double)(value - min) / (double)(max - min - view)) * (height - size)); // calculate the ratio
+                    position = (int)(((double)(value - min) / (max - min - view)) * (height - size)); // calculate the ratio
                     // Keeps the box inside the track when value runs past max-view.
                     if (position + size > height)
                         position = height - size;
@@ -82,7 +82,7 @@ namespace MelviRix.Graph.Core.UI
                     active = true;
                     // Grab offset inside the box, so dragging keeps the box fixed relative to the
                     // cursor.
-                    clickPos = point.Y - (int)position;
+                    clickPos = point.Y - position;
                     break;
                 case AreaType.PrevPage:
                     {
