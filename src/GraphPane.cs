@@ -339,7 +339,7 @@ namespace MelviRix.Graph.Core
                 Draw(backDC);
             }
 
-            return container.GetBackImage() as Bitmap;
+            return container.GetBackImage();
         }
 
         public void PostPrint()
